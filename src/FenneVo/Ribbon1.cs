@@ -329,6 +329,7 @@ namespace FenneVo
                     System.IO.Directory.CreateDirectory(saveToFilePath);
                 }
 
+                System.IO.File.Delete(Path.Combine(saveToFilePath, Path.GetFileName(fileToAttach)));
                 System.IO.File.Move(fileToAttach, (Path.Combine(saveToFilePath, Path.GetFileName(fileToAttach))));
                 bgwUploadToFTP.ReportProgress(1, "Saved");
             }
@@ -341,7 +342,7 @@ namespace FenneVo
         private void FTPCreatePhoneFolder()
         {
             bgwUploadToFTP.ReportProgress(1, "Uploading.... Connection asstablished");
-            System.Net.WebRequest req = System.Net.WebRequest.Create(@"ftp://ftp.example:22221/output/" + destEmailAddress.Trim());
+            System.Net.WebRequest req = System.Net.WebRequest.Create(global::FenneVo.Properties.Settings.Default.ftpServer + "/output/" + destEmailAddress.Trim());
             bgwUploadToFTP.ReportProgress(1, "Uploading.... Creating folder");
             req.Method = "MKD";
             req.Credentials = new System.Net.NetworkCredential("FTP_USER", "FTP_PASSWORD");
@@ -361,7 +362,7 @@ namespace FenneVo
         private void FTPUploadFile()
         {
             bgwUploadToFTP.ReportProgress(1, "Uploading.... Folder created");
-            FtpWebRequest reqFTP = (FtpWebRequest)FtpWebRequest.Create(@"ftp://ftp.example:22221"
+            FtpWebRequest reqFTP = (FtpWebRequest)FtpWebRequest.Create(global::FenneVo.Properties.Settings.Default.ftpServer
                 + "/output/" + destEmailAddress.Trim() + "/" + Path.ChangeExtension(Path.GetFileName(fileToAttach), "tmp"));
 
             reqFTP.Method = System.Net.WebRequestMethods.Ftp.UploadFile;
@@ -389,7 +390,7 @@ namespace FenneVo
 
             try
             {
-                FtpWebRequest reqFTP = (FtpWebRequest)FtpWebRequest.Create(@"ftp://ftp.example:22221"
+                FtpWebRequest reqFTP = (FtpWebRequest)FtpWebRequest.Create(global::FenneVo.Properties.Settings.Default.ftpServer
                     + "/output/" + destEmailAddress.Trim() + "/" + Path.ChangeExtension(Path.GetFileName(fileToAttach), "tmp"));
 
                 reqFTP.Method = System.Net.WebRequestMethods.Ftp.Rename;
@@ -423,7 +424,7 @@ namespace FenneVo
 
             try
             {
-                FtpWebRequest reqFTP = (FtpWebRequest)FtpWebRequest.Create(@"ftp://ftp.example:22221"
+                FtpWebRequest reqFTP = (FtpWebRequest)FtpWebRequest.Create(global::FenneVo.Properties.Settings.Default.ftpServer
                     + "/output/" + destEmailAddress.Trim() + "/" + Path.GetFileName(fileToAttach));
 
                 reqFTP.Method = System.Net.WebRequestMethods.Ftp.DeleteFile;

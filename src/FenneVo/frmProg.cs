@@ -24,9 +24,9 @@ namespace FenneVo
             }
             prog.Value = prog.Value + 1;
             this.Text = lastMessage;
-            // Closes only when the last message is exactly this text; any other text keeps the
-            // window looping.
-            if (this.Text == "Uploading.... Finished")
+            // Closes when the last message is the upload's or the save's last one; any other text
+            // keeps the window looping.
+            if (this.Text == "Uploading.... Finished" || this.Text == "Saved")
             {
                 tmrMoveProg.Stop();
                 this.Close();

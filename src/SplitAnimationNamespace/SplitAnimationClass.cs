@@ -40,7 +40,7 @@ namespace SplitAnimationNamespace
                 for (y = 1; y <= maxBullets; y++)
                 {
                     //Copy slide and paste
-                    pres.Slides[1].Copy();
+                    pres.Slides[x].Copy();
                     pres.Slides.Paste(1);
                     Slide copyslide = pres.Slides[1];
 
