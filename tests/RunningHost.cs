@@ -85,7 +85,12 @@ namespace FenneVo.Tests
         {
             // Under Mono a window that a message box still disables ignores Close.
             Assert.True(Until(() => On(() => Window.Enabled)));
-            Window.Invoke(new Action(Window.Close));
+            // Closing PowerPoint ends its process, and every window of it goes.
+            Window.Invoke(new Action(() =>
+            {
+                foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
+                    form.Close();
+            }));
         }
     }
 }
