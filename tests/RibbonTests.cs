@@ -36,10 +36,7 @@ namespace FenneVo.Tests
             File.Delete(ResourceFile);
             using (var host = new RunningHost(null))
             {
-                host.Click("Send to...");
-                TextBox address = host.Find<TextBox>(t => t.Visible);
-                host.On(() => address.Text = "saved@b.example");
-                host.Click("Send");
+                host.SendTo("saved@b.example");
                 Assert.True(host.WaitForForm("AlmeVel"));
             }
 
@@ -103,10 +100,7 @@ namespace FenneVo.Tests
                 File.Delete(ResourceFile);
                 using (var host = new RunningHost(deck))
                 {
-                    host.Click("Send to...");
-                    TextBox address = host.Find<TextBox>(t => t.Visible);
-                    host.On(() => address.Text = "a@b.example");
-                    host.Click("Send");
+                    host.SendTo("a@b.example");
                     Assert.True(host.WaitForForm("Upload Complete"));
                 }
                 string folder = Path.Combine(root, "output", "a@b.example");

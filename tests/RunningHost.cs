@@ -60,6 +60,15 @@ namespace FenneVo.Tests
             Window.BeginInvoke(new Action(button.PerformClick));
         }
 
+        // Confirms the address in the pane that Send to... opens.
+        public void SendTo(string address)
+        {
+            Click("Send to...");
+            TextBox box = Find<TextBox>(t => t.Visible);
+            On(() => box.Text = address);
+            Click("Send");
+        }
+
         public T On<T>(Func<T> read)
         {
             return (T)Window.Invoke(read);
