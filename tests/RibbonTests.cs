@@ -61,6 +61,8 @@ namespace FenneVo.Tests
         {
             string deck = Deck.TwoSlides();
             string saved = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Almevel", Path.ChangeExtension(Path.GetFileName(deck), "ezs"));
+            Directory.CreateDirectory(Path.GetDirectoryName(saved));
+            File.WriteAllText(saved, "an earlier save");
             using (var host = new RunningHost(deck))
             {
                 host.Click("Save To File");
@@ -84,23 +86,30 @@ namespace FenneVo.Tests
         }
 
         [Fact]
-        public void SendUploadsTheFileAndRenamesIt()
+        public void SendReportsAFailedUploadAndUploadsTheFileAndRenamesIt()
         {
             string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "output")).Parent.FullName;
             var listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
             listener.Start();
             int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p {port} -w -d {root} -u FTP_USER -P FTP_PASSWORD") { UseShellExecute = false });
+            Properties.Settings.Default["ftpServer"] = "ftp://127.0.0.1:" + port;
+            string deck = Deck.TwoSlides();
+            File.Delete(ResourceFile);
+            using (var host = new RunningHost(deck))
+            {
+                host.SendTo("a@b.example");
+                Assert.True(host.WaitForForm("AlmeVel"));
+            }
+            Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p {port} -w -d {root} -u sender -P secret") { UseShellExecute = false });
             try
             {
-                Properties.Settings.Default["ftpServer"] = "ftp://127.0.0.1:" + port;
+                Properties.Settings.Default["ftpUser"] = "sender";
+                Properties.Settings.Default["ftpPassword"] = "secret";
                 Assert.True(RunningHost.Until(() => Connects(port)));
-                string deck = Deck.TwoSlides();
-                File.Delete(ResourceFile);
                 using (var host = new RunningHost(deck))
                 {
-                    host.SendTo("a@b.example");
+                    host.Click("Send : a@b.example");
                     Assert.True(host.WaitForForm("Upload Complete"));
                 }
                 string folder = Path.Combine(root, "output", "a@b.example");

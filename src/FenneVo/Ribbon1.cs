@@ -252,29 +252,30 @@ namespace FenneVo
                 }
 
                                 // Open the resource file.
-                    FileStream fs = new FileStream(
+                    using (FileStream fs = new FileStream(
                    resFileName,                //the name of our resources file
                     FileMode.OpenOrCreate,      //create or open to write
-                    FileAccess.Read);           //read access
-
-                //Create a resource reader.
-                ResourceReader reader = new ResourceReader(fs);
-                foreach (System.Collections.DictionaryEntry d in reader)
+                    FileAccess.Read))           //read access
                 {
-                    if (d.Key.ToString().Equals("emailAddress"))
+                    //Create a resource reader.
+                    ResourceReader reader = new ResourceReader(fs);
+                    foreach (System.Collections.DictionaryEntry d in reader)
                     {
-                        if (d.Value.ToString().Equals("") == false)
+                        if (d.Key.ToString().Equals("emailAddress"))
                         {
-                            button1.Label += d.Value.ToString();
-                            flag = true;
+                            if (d.Value.ToString().Equals("") == false)
+                            {
+                                button1.Label += d.Value.ToString();
+                                flag = true;
+                            }
                         }
+
+                        if (!flag)
+                            button1.Label += defaultDestAddress;
                     }
 
-                    if (!flag)
-                        button1.Label += defaultDestAddress;
+                    reader.Close();
                 }
-
-                reader.Close();
 
             }
             catch (ArgumentException e)
@@ -345,7 +346,7 @@ namespace FenneVo
             System.Net.WebRequest req = System.Net.WebRequest.Create(global::FenneVo.Properties.Settings.Default.ftpServer + "/output/" + destEmailAddress.Trim());
             bgwUploadToFTP.ReportProgress(1, "Uploading.... Creating folder");
             req.Method = "MKD";
-            req.Credentials = new System.Net.NetworkCredential("FTP_USER", "FTP_PASSWORD");
+            req.Credentials = new System.Net.NetworkCredential(global::FenneVo.Properties.Settings.Default.ftpUser, global::FenneVo.Properties.Settings.Default.ftpPassword);
 
             try
             {
@@ -367,16 +368,18 @@ namespace FenneVo
 
             reqFTP.Method = System.Net.WebRequestMethods.Ftp.UploadFile;
             reqFTP.UseBinary = true;
-            reqFTP.Credentials = new NetworkCredential("FTP_USER", "FTP_PASSWORD");
+            reqFTP.Credentials = new NetworkCredential(global::FenneVo.Properties.Settings.Default.ftpUser, global::FenneVo.Properties.Settings.Default.ftpPassword);
             bgwUploadToFTP.ReportProgress(1, "Uploading.... Uploading File");
 
             byte[] documentBuffer = File.ReadAllBytes(fileToAttach);
             reqFTP.ContentLength = documentBuffer.Length;
             bgwUploadToFTP.ReportProgress(1, "Uploading.... Verifying upload");
 
-            System.IO.Stream requestStream = reqFTP.GetRequestStream();
-            requestStream.Write(documentBuffer, 0, documentBuffer.Length);
-            requestStream.Close();
+            using (System.IO.Stream requestStream = reqFTP.GetRequestStream())
+            {
+                requestStream.Write(documentBuffer, 0, documentBuffer.Length);
+                requestStream.Close();
+            }
 
             FtpWebResponse response = (FtpWebResponse)reqFTP.GetResponse();
             bgwUploadToFTP.ReportProgress(1, "Uploading.... Finished");
@@ -396,7 +399,7 @@ namespace FenneVo
                 reqFTP.Method = System.Net.WebRequestMethods.Ftp.Rename;
                 reqFTP.RenameTo = strUploadfilename;
                 reqFTP.UseBinary = true;
-                reqFTP.Credentials = new NetworkCredential("FTP_USER", "FTP_PASSWORD");
+                reqFTP.Credentials = new NetworkCredential(global::FenneVo.Properties.Settings.Default.ftpUser, global::FenneVo.Properties.Settings.Default.ftpPassword);
 
                 FtpWebResponse response = (FtpWebResponse)reqFTP.GetResponse();
                 ftpStream = response.GetResponseStream();
@@ -429,7 +432,7 @@ namespace FenneVo
 
                 reqFTP.Method = System.Net.WebRequestMethods.Ftp.DeleteFile;
                 reqFTP.UseBinary = true;
-                reqFTP.Credentials = new NetworkCredential("FTP_USER", "FTP_PASSWORD");
+                reqFTP.Credentials = new NetworkCredential(global::FenneVo.Properties.Settings.Default.ftpUser, global::FenneVo.Properties.Settings.Default.ftpPassword);
                 FtpWebResponse response = (FtpWebResponse)reqFTP.GetResponse();
                 ftpStream = response.GetResponseStream();
 
@@ -457,7 +460,8 @@ namespace FenneVo
             if (!FTPRenameFile())
             {
                 FTPDeleteFile();
-                FTPRenameFile();
+                if (!FTPRenameFile())
+                    throw new WebException("The uploaded file could not be renamed to " + Path.GetFileName(fileToAttach));
             }
         }
 
@@ -466,7 +470,12 @@ namespace FenneVo
             button1.Enabled = true;
             button2.Enabled = true;
 
-            if (mSaveToFile)
+            if (e.Error != null)
+            {
+                prog.Close();
+                MessageBox.Show(e.Error.Message, "AlmeVel", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else if (mSaveToFile)
             {
                 Process.Start(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Almevel"));
             }

@@ -36,44 +36,46 @@ namespace FenneVo
         // method
         public void ThreadProc()
         {
-            // Create the base representation of the specified email 
-            MailAddress fromAddress = new MailAddress(fromAddressStr, "EZSlide");
-            // The address string is also used as the display name.
-            MailAddress toAddress = new MailAddress(toAddressStr, toAddressStr);
-
-            const string body = "Find EZSlide file in attachment";
-            const string subject = "EZSlide file converter";
-
-            var smtp = new SmtpClient
-            {
-                Host = "smtp.gmail.com",
-                Port = 25,
-                EnableSsl = true,
-                DeliveryMethod = SmtpDeliveryMethod.Network,
-                Credentials = new NetworkCredential(fromAddress.Address,
-                "<SMTP_PASSWORD>"),
-                Timeout = 200000
-            };
-            MailMessage message = new MailMessage(fromAddress, toAddress)
-            {
-                Subject = subject,
-                IsBodyHtml = true,
-                Body = body,
-
-            };
-            Attachment data = new Attachment(@file,
-                             MediaTypeNames.Application.Octet);
-            ContentDisposition disposition = data.ContentDisposition;
-
-            // Copies the file's timestamps into the attachment header so the recipient sees the
-            // original dates.
-            disposition.CreationDate = System.IO.File.GetCreationTime(@file);
-            disposition.ModificationDate = System.IO.File.GetLastWriteTime(@file);
-            disposition.ReadDate = System.IO.File.GetLastAccessTime(@file);
-            message.Attachments.Add(data);
+            MailMessage message = null;
             try
             {
-                smtp.Send(message);
+                // Create the base representation of the specified email 
+                MailAddress fromAddress = new MailAddress(fromAddressStr, "EZSlide");
+                // The address string is also used as the display name.
+                MailAddress toAddress = new MailAddress(toAddressStr, toAddressStr);
+
+                const string body = "Find EZSlide file in attachment";
+                const string subject = "EZSlide file converter";
+
+                var smtp = new SmtpClient
+                {
+                    Host = "smtp.gmail.com",
+                    Port = 25,
+                    EnableSsl = true,
+                    DeliveryMethod = SmtpDeliveryMethod.Network,
+                    Credentials = new NetworkCredential(fromAddress.Address,
+                    "<SMTP_PASSWORD>"),
+                    Timeout = 200000
+                };
+                message = new MailMessage(fromAddress, toAddress)
+                {
+                    Subject = subject,
+                    IsBodyHtml = true,
+                    Body = body,
+
+                };
+                Attachment data = new Attachment(@file,
+                                 MediaTypeNames.Application.Octet);
+                ContentDisposition disposition = data.ContentDisposition;
+
+                // Copies the file's timestamps into the attachment header so the recipient sees the
+                // original dates.
+                disposition.CreationDate = System.IO.File.GetCreationTime(@file);
+                disposition.ModificationDate = System.IO.File.GetLastWriteTime(@file);
+                disposition.ReadDate = System.IO.File.GetLastAccessTime(@file);
+                message.Attachments.Add(data);
+                using (smtp)
+                    smtp.Send(message);
             }
             catch (Exception e)
             {
@@ -82,7 +84,8 @@ namespace FenneVo
                 if (callback != null)
                     callback(e.Message);
                 // The message is disposed on both paths to release the attachment's file stream.
-                message.Dispose();
+                if (message != null)
+                    message.Dispose();
                 return;
             }
 

@@ -22,5 +22,19 @@ namespace FenneVo.Properties
         {
             get { return ((string)(this["ftpServer"])); }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("FTP_USER")]
+        public string ftpUser
+        {
+            get { return ((string)(this["ftpUser"])); }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("FTP_PASSWORD")]
+        public string ftpPassword
+        {
+            get { return ((string)(this["ftpPassword"])); }
+        }
     }
 }
