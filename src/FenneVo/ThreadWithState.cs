@@ -54,7 +54,7 @@ namespace FenneVo
                     EnableSsl = true,
                     DeliveryMethod = SmtpDeliveryMethod.Network,
                     Credentials = new NetworkCredential(fromAddress.Address,
-                    "<SMTP_PASSWORD>"),
+                    global::FenneVo.Properties.Settings.Default.smtpPassword),
                     Timeout = 200000
                 };
                 message = new MailMessage(fromAddress, toAddress)

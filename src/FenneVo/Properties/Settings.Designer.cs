@@ -36,5 +36,12 @@ namespace FenneVo.Properties
         {
             get { return ((string)(this["ftpPassword"])); }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("<SMTP_PASSWORD>")]
+        public string smtpPassword
+        {
+            get { return ((string)(this["smtpPassword"])); }
+        }
     }
 }
