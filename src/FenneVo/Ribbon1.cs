@@ -26,7 +26,7 @@ namespace FenneVo
         private string defaultDestAddress = global::FenneVo.Properties.Settings.Default.defaultDestAddress;
         private string resFileName;
         private frmProg prog;
-        private bool flag = false;
+        private bool addressSet = false;
         private bool mSaveToFile = false;
 
         private void Ribbon1_Load(object sender, RibbonUIEventArgs e)
@@ -38,7 +38,7 @@ namespace FenneVo
 
             retrieveResource();
 
-            if (flag)
+            if (addressSet)
                 destEmailAddress = parseEmailAddress(button1.Label);
         }
 
@@ -47,14 +47,14 @@ namespace FenneVo
             destEmailAddress = addr;
             setButtonText(destEmailAddress);
             button1.Enabled = true;
-            flag = true;
+            addressSet = true;
 
             doSendFTP(false);
         }
 
         private void button1_Click(object sender, RibbonControlEventArgs e)
         {
-            if (flag)
+            if (addressSet)
                 doSendFTP(false);
             else
                 button2_Click(null, null);
@@ -108,7 +108,7 @@ namespace FenneVo
             PacktCustomPane = Globals.ThisAddIn.CustomTaskPanes.Add(PacktUserControl, "AlmeVel Action Panel");
 
             string destination;
-            if (flag)
+            if (addressSet)
             {
                 destination = parseEmailAddress(button1.Label);
             }
@@ -266,11 +266,11 @@ namespace FenneVo
                             if (d.Value.ToString().Equals("") == false)
                             {
                                 button1.Label += d.Value.ToString();
-                                flag = true;
+                                addressSet = true;
                             }
                         }
 
-                        if (!flag)
+                        if (!addressSet)
                             button1.Label += defaultDestAddress;
                     }
 
