@@ -17,8 +17,7 @@ namespace SplitAnimationNamespace
 
         private static void MyCallbackFunction()
         {
-            bool wait = false;
-            wait = WaitForFile();
+            bool wait = WaitForFile();
             if (wait)
             {
                 string dir = Path.GetDirectoryName(fileToRemovePath);

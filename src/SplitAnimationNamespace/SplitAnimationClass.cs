@@ -6,7 +6,6 @@ using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Microsoft.Office.Interop.PowerPoint;
 using System.Windows.Automation;
 using System.Windows.Automation.Peers;
-using System.Linq;
 using System.Collections;
 using Microsoft.Office.Core;
 using Microsoft.Win32;
@@ -97,7 +96,7 @@ namespace SplitAnimationNamespace
                     // zero by slide position.
                     int q = copyslide.SlideNumber - 1;
                     string exportPath = presPath + "\\" + q + ".jpg";
-                    copyslide.Export(exportPath, "jpg", Convert.ToInt32(1920), Convert.ToInt32(1080));
+                    copyslide.Export(exportPath, "jpg", 1920, 1080);
                 }
             }
             // Closes the presentation after all exports.
@@ -108,9 +107,7 @@ namespace SplitAnimationNamespace
 
         static bool IsVisible(Slide s, Shape h, int i)
         {
-            bool vis = false;
-
-            vis = true;
+            bool vis = true;
             // Default state: a shape whose first effect is an exit starts visible, one with an
             // entrance starts hidden, one without effects stays visible.
             foreach (Effect effMain in s.TimeLine.MainSequence)
@@ -144,8 +141,7 @@ namespace SplitAnimationNamespace
         static int AnimationElements(Slide s, List<string> list)
         {
             // One element always exists for the state before any click, even with no animations.
-            int returnValue = 0;
-            returnValue = 1;
+            int returnValue = 1;
             foreach (Effect eff in s.TimeLine.MainSequence)
             {
                 if (eff.Timing.TriggerType == MsoAnimTriggerType.msoAnimTriggerOnPageClick)
