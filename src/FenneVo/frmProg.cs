@@ -16,9 +16,8 @@ namespace FenneVo
 
         private void tmrMoveProg_Tick(object sender, EventArgs e)
         {
-            // True when Value equals Maximum; wrapping to 0 first keeps the increment within
-            // 0..50, so the bar loops.
-            if (prog.Value + 1 == prog.Maximum+1)
+            // Wrapping to 0 at Maximum keeps the increment within 0..50, so the bar loops.
+            if (prog.Value == prog.Maximum)
             {
                 prog.Value = 0;
             }
