@@ -12,15 +12,13 @@ namespace FenneVo
     /// Provide same data after using the creation of a new thread
     /// Make for delegate setLabelTextCallback 
     /// or for SendMailWhithAttachament.
+    /// Carries the recipient, attachment path and callback to a worker thread, since a thread
+    /// start method takes no arguments.
     /// </summary>
     class ThreadWithState
     {
         // fields
         string file;
-        /// <summary>
-        /// Carries the recipient, attachment path and callback to a worker thread, since a thread
-        /// start method takes no arguments.
-        /// </summary>
         string toAddressStr;
         ThreadCallback callback;
         static string fromAddressStr = "sender@mail.example";
