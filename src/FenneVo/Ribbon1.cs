@@ -257,26 +257,25 @@ namespace FenneVo
                     FileMode.OpenOrCreate,      //create or open to write
                     FileAccess.Read))           //read access
                 {
-                    //Create a resource reader.
-                    ResourceReader reader = new ResourceReader(fs);
-                    foreach (System.Collections.DictionaryEntry d in reader)
+                //Create a resource reader.
+                ResourceReader reader = new ResourceReader(fs);
+                foreach (System.Collections.DictionaryEntry d in reader)
+                {
+                    if (d.Key.ToString().Equals("emailAddress"))
                     {
-                        if (d.Key.ToString().Equals("emailAddress"))
+                        if (d.Value.ToString().Equals("") == false)
                         {
-                            if (d.Value.ToString().Equals("") == false)
-                            {
-                                button1.Label += d.Value.ToString();
-                                addressSet = true;
-                            }
+                            button1.Label += d.Value.ToString();
+                            addressSet = true;
                         }
-
-                        if (!addressSet)
-                            button1.Label += defaultDestAddress;
                     }
 
-                    reader.Close();
+                    if (!addressSet)
+                        button1.Label += defaultDestAddress;
                 }
 
+                reader.Close();
+                }
             }
             catch (ArgumentException e)
             {
