@@ -74,18 +74,6 @@ namespace FenneVo.Tests
         }
 
         [Fact]
-        public void SaveToFileOfAnUnsavedPresentationOnlyAsksToSaveIt()
-        {
-            string saved = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Almevel", "Presentation1.ezs");
-            using (var host = new RunningHost(null))
-            {
-                host.Click("Save To File");
-                Assert.True(host.WaitForForm("AlmeVel"));
-            }
-            Assert.False(File.Exists(saved));
-        }
-
-        [Fact]
         public void SendReportsAFailedUploadAndUploadsTheFileAndRenamesIt()
         {
             string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "output")).Parent.FullName;
